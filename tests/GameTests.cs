@@ -256,8 +256,9 @@ public class GameTests
         Type("park ParkingS", "OnRestartPass");
         Assert.False(Find("completePanel").activeSelf);
         Type("OnNext");
-        Assert.Equal("levelSelection", SceneManager.loaded);
-        Type("OnSelect", "AccelButton");
+        Assert.Equal("GamePlay", SceneManager.loaded);
+        Assert.Equal(2, PlayerPrefs.GetInt("LevelNo"));
+        Assert.Equal(Find("pos2").transform.position, Find("bus2").transform.position);
         output.GetStringBuilder().Clear();
         Type("OnMenu");
         Assert.Equal("mainMenu", SceneManager.loaded);
