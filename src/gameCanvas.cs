@@ -85,7 +85,8 @@ public class gameCanvas : MonoBehaviour {
     public void OnNext(AudioClip ButtonSound)
     {
         Camera.main.GetComponent<AudioSource>().PlayOneShot(ButtonSound);
-        // Moves to the next level number and plays it directly, since level selection's Start resets LevelNo to 1.
+        // Moves to the next level number and plays it directly, since level selection's Start resets
+        // LevelNo to 1.
         PlayerPrefs.SetInt("LevelNo",PlayerPrefs.GetInt("LevelNo") + 1);
         Application.LoadLevel("GamePlay");
         Debug.Log("LE LE LE"+ PlayerPrefs.GetInt("LevelNo"));
