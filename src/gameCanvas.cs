@@ -10,14 +10,14 @@ public class gameCanvas : MonoBehaviour {
     /// <summary>
     /// Ensures only one interstitial per result, since the pass and fail checks run every frame.
     /// </summary>
-    bool kuch;
+    bool showAd;
     public static bool pause;
 
 
     // Use this for initialization
     void Start()
     {
-        kuch = true;
+        showAd = true;
         pause = false;
         // Preloaded at level start so an ad is ready when the level ends.
         AdmobAd.Instance().LoadInterstitialAd(true);
@@ -35,11 +35,11 @@ public class gameCanvas : MonoBehaviour {
         }
         if (gameManager.pass==true)
         {
-            if(kuch==true)
+            if(showAd==true)
             {
                 AdmobAd.Instance().ShowInterstitialAd();
                 AdmobAd.Instance().LoadInterstitialAd(true);
-                kuch = false;
+                showAd = false;
             }
             RCanvas.SetActive(false);
             canvas.SetActive(true);
@@ -56,11 +56,11 @@ public class gameCanvas : MonoBehaviour {
         
         else if (gameManager.fail==true)
         {
-            if (kuch == true)
+            if (showAd == true)
             {
                 AdmobAd.Instance().ShowInterstitialAd();
                 AdmobAd.Instance().LoadInterstitialAd(true);
-                kuch = false;
+                showAd = false;
             }
             RCanvas.SetActive(false);
             canvas.SetActive(true);
