@@ -5,7 +5,6 @@ using UnityEngine.UI;
 public class UI_LevelManager_Templete2 : MonoBehaviour 
 {
 	public Sprite[] NormalImages; // Create sprite array for storing normal levels images
-	int temp; 
 	public GameObject lockedDialog; // Create game object for storing dialog for locked levels
 	public GameObject Level_Image_Display; // Create game object for storing level image
 	public GameObject music; // Create game object for storing music for background
@@ -58,8 +57,7 @@ public class UI_LevelManager_Templete2 : MonoBehaviour
 			PlayerPrefs.SetInt("LevelNo",PlayerPrefs.GetInt("LevelNo")+1); // If selected level number is less than 10 then increment it by 1
 			// Level numbers are 1-based and the sprite array is 0-based, so level 3 uses
 			// NormalImages[2].
-			temp=PlayerPrefs.GetInt("LevelNo") - 1; // Decrement currently selected level number and store it into temperory variable
-			Level_Image_Display.GetComponent<Image>().sprite=NormalImages[temp]; // Show level image from array according to temperory variable on level image display
+			Level_Image_Display.GetComponent<Image>().sprite=NormalImages[PlayerPrefs.GetInt("LevelNo") - 1]; // Show level image of the currently selected level from array on level image display
 			LevelLock(); // Call LevelLock method
 		}
 	}
@@ -71,8 +69,7 @@ public class UI_LevelManager_Templete2 : MonoBehaviour
 		if(PlayerPrefs.GetInt("LevelNo")>1) // Checking selected level number is greater than 1 or not
 		{
 			PlayerPrefs.SetInt("LevelNo",PlayerPrefs.GetInt("LevelNo")-1); // If currently selected level number is greater than 1 then decrement by 1
-			temp=PlayerPrefs.GetInt("LevelNo") - 1; // Decrement currently selected level number and store it into temperory variable
-			Level_Image_Display.GetComponent<Image>().sprite=NormalImages[temp]; // Show level image from array according to temperory variable on level image display
+			Level_Image_Display.GetComponent<Image>().sprite=NormalImages[PlayerPrefs.GetInt("LevelNo") - 1]; // Show level image of the currently selected level from array on level image display
 			LevelLock();  // Call LevelLock method
 		}
 	}
