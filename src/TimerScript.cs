@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 //script for timer called in gamePlay objects
 public class TimerScript : MonoBehaviour {
-    private string timedis;
     public static float sec;
     private int min;
     public Text Timer_Text;
@@ -31,8 +30,7 @@ public class TimerScript : MonoBehaviour {
             }
 
             // Seconds are not zero-padded, so 2 minutes 5 seconds shows as "2:5".
-            timedis = min.ToString() + ":" + Mathf.Floor(sec).ToString();
-            Timer_Text.text = timedis;
+            Timer_Text.text = min.ToString() + ":" + Mathf.Floor(sec).ToString();
 
             // if u time limit is over .
             if (min < 0)
